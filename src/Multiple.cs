@@ -76,6 +76,8 @@ public class Multiple : Form{
 
 	public void expand(){
 		more.Visible = false;
+		// The expanded list holds the rows found here alone, not the titles handed to import.
+		pages = new List<page>();
 		page entry;
 		entry = new page();
 		// Groups[0] is the whole match, heading included. Its rows are then split out by the <tr>
