@@ -17,7 +17,7 @@ static class Program{
 		o.choose = true;
 		o.chk = true;
 		o.upd = true;
-		o.setLoc(Path.Combine(Path.GetTempPath(), "movies.sydefenMD"));
+		o.setLoc(Path.Combine(Path.GetTempPath(), "movies.dat"));
 		o.upNowOption();
 		o.ShowDialog();
 		Console.WriteLine("rem={0} loc={1} dSort={2} expanded={3} choose={4} chk={5} upd={6} upnow={7}",

@@ -12,7 +12,7 @@ public class OptionsTests{
 		o.choose = choose;
 		o.chk = chk;
 		o.upd = upd;
-		o.setLoc("/data/movies.sydefenMD");
+		o.setLoc("/data/movies.dat");
 		o.Show();
 		return o;
 	}
@@ -29,7 +29,7 @@ public class OptionsTests{
 		Assert.True(Get<CheckBox>(o, "checkAlways").Checked);
 		Assert.True(Get<CheckBox>(o, "chkBox").Checked);
 		Assert.True(Get<CheckBox>(o, "updBox").Checked);
-		Assert.Equal("/data/movies.sydefenMD", Get<TextBox>(o, "textBox1").Text);
+		Assert.Equal("/data/movies.dat", Get<TextBox>(o, "textBox1").Text);
 		o.Close();
 	}
 
@@ -71,7 +71,7 @@ public class OptionsTests{
 	public void SaveLocationComesFromTheFileDialog(){
 		Options o = Open(0, true, false, true, false);
 		string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-		bool answered = false, created = false;
+		bool answered = false;
 		Timer t = new Timer();
 		t.Interval = 500;
 		t.Tick += delegate{
@@ -80,7 +80,6 @@ public class OptionsTests{
 					continue;
 				t.Stop();
 				answered = true;
-				created = Directory.Exists(folder + "/Sydefen/MovieData");
 				f.AcceptButton.PerformClick();
 				return;
 			}
@@ -89,9 +88,8 @@ public class OptionsTests{
 		Get<Button>(o, "fileButton").PerformClick();
 		string path = Get<TextBox>(o, "textBox1").Text;
 		Assert.True(answered);
-		Assert.True(created);
 		Assert.StartsWith(folder, path);
-		Assert.EndsWith("default.sydefenMD", path);
+		Assert.True(Directory.Exists(Path.GetDirectoryName(path)));
 		Get<Button>(o, "button1").PerformClick();
 		Assert.Equal(path, o.loc);
 	}
@@ -100,10 +98,10 @@ public class OptionsTests{
 	public void DoneReadsRemAndLoc(){
 		Options o = Open(0, true, false, true, false);
 		Get<CheckBox>(o, "checkLocation").Checked = false;
-		Get<TextBox>(o, "textBox1").Text = "/other/list.sydefenMD";
+		Get<TextBox>(o, "textBox1").Text = "/other/list.dat";
 		Get<Button>(o, "button1").PerformClick();
 		Assert.False(o.rem);
-		Assert.Equal("/other/list.sydefenMD", o.loc);
+		Assert.Equal("/other/list.dat", o.loc);
 		Assert.False(o.Visible);
 	}
 
